@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using DG.Tweening;
 
 /// <summary>
 /// Runs the race flow of a level: it places the selected car, opens a race from a track's trigger,

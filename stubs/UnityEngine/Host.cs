@@ -41,6 +41,7 @@ namespace UnityEngine
 			loading = false;
 			foreach (GameObject go in objects.ToArray())
 				Refresh(go);
+			StartNew();
 		}
 
 		// A built object that stays out of the scene, for Instantiate to copy.
@@ -58,14 +59,7 @@ namespace UnityEngine
 			Time.deltaTime = frameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
-			foreach (MonoBehaviour b in Running())
-				if (!b.started && b.enabledNow)
-				{
-					b.started = true;
-					object routine = Run(b, "Start", null);
-					if (routine is IEnumerator)
-						b.StartCoroutine((IEnumerator)routine);
-				}
+			StartNew();
 			foreach (string message in new[] { "FixedUpdate", "Update" })
 				foreach (MonoBehaviour b in Running())
 					if (b.enabledNow)
@@ -105,6 +99,19 @@ namespace UnityEngine
 		{
 			Input.touches = touches;
 			Frame();
+		}
+
+		// Start comes before the first Update, so a loaded scene is started before it is shown.
+		static void StartNew()
+		{
+			foreach (MonoBehaviour b in Running())
+				if (!b.started && b.enabledNow)
+				{
+					b.started = true;
+					object routine = Run(b, "Start", null);
+					if (routine is IEnumerator)
+						b.StartCoroutine((IEnumerator)routine);
+				}
 		}
 
 		static List<MonoBehaviour> Running()

@@ -182,6 +182,7 @@ static class Scenes
 		main.AddComponent<PlayerMoney>().preface = "Coins: ";
 		CameraController cams = main.AddComponent<CameraController>();
 		game.startPoint = Go("StartPoint", null).transform;
+		game.startPoint.position = new Vector3(0, 0, -10);
 		game.cars = new[] { PlayerCar("Car0"), PlayerCar("Car1"), PlayerCar("Car2") };
 		game.track = new[] { RaceTrack(0, new Vector3(0, 0, 100), false), RaceTrack(1, new Vector3(180, 0, 0), false), RaceTrack(2, new Vector3(-100, 0, 0), true) };
 		game.bridge = new[] { Go("Rock0", null), Go("Rock1", null) };

@@ -257,6 +257,7 @@ static class Scenes
 		track.withoutBrief = withoutBrief;
 		track.startPoint = Gate("Start" + number, track.gameObject, CheckpointType.ChooseRace, 0);
 		track.completedCheckIcon = Go("Check" + number, track.gameObject).AddComponent<SpriteRenderer>();
+		track.completedCheckIcon.enabled = false;
 		track.checkpoints = Go("Checkpoints" + number, track.gameObject).AddComponent<Checkpoints>().transform;
 		Gate("StartLine" + number, track.checkpoints.gameObject, CheckpointType.StartLine, 10);
 		Gate("CP" + number + "_1", track.checkpoints.gameObject, CheckpointType.Checkpoint, 20);

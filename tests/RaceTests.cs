@@ -39,7 +39,7 @@ public class RaceTests
 	[Fact]
 	public void BridgeOpensOnceAllThreeTracksAreFinished()
 	{
-		string output = Play(Level1, Race(0), Race(1), "show Rock0", "enter Start2", "enter StartLine2", "enter CP2_1", "enter CP2_2", "enter Finish2", "show", "show Rock0",
+		string output = Play(Level1, Race(0), Race(1), "show Rock0", "enter Start2", "enter StartLine2", "enter CP2_1", "enter CP2_2", "enter Finish2", "show", "show Rock0", "wait 2.1", Race(0), "show",
 			"send MAIN OnBtnRestart", "wait 5.1", "send SelectControl OnBtnOkSelectedControls", "show Rock1", Race(0), "show");
 		InOrder(output, "Rock0 active", "ExpandingMessage(Clone) \"Bridge unlock\"", "Rock0 inactive", "-- scene level1", "Rock1 inactive");
 		Assert.Single(Lines(output, "    ExpandingMessage(Clone) \"Bridge unlock\""));

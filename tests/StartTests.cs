@@ -83,8 +83,10 @@ public class StartTests
 	[Fact]
 	public void DisplayedInterstitialHoldsThePreviewUntilClosedOr30Seconds()
 	{
-		string closed = Play(PreviewWithAd, "wait 10", "prefs", "key Escape", "wait 2", "prefs", "wait 0.2");
+		string closed = Play(PreviewWithAd, "wait 10", "prefs", "key Escape", "wait 2", "prefs", "wait 0.2", "key Escape");
 		InOrder(closed, "Chartboost.showInterstitial Default: displayed", "VersionCode", "Chartboost interstitial closed Default", "VersionCode", "-- scene level1");
+		// The display restarted the delay, so the pause that follows asks for no ad.
+		Assert.Equal(2, Lines(closed, "Chartboost.showInterstitial Default").Length);
 		string left = Play(PreviewWithAd, "wait 29.5", "prefs", "wait 0.6");
 		InOrder(left, "Chartboost.showInterstitial Default: displayed", "VersionCode", "-- scene level1");
 	}

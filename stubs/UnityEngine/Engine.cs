@@ -13,8 +13,8 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 	}
 
-	public enum KeyCode { None, Escape }
-	public enum TouchPhase { Began, Moved }
+	public enum KeyCode { Escape }
+	public enum TouchPhase { Moved }
 
 	public struct Touch
 	{

@@ -71,7 +71,7 @@ static class Scenes
 		return go;
 	}
 
-	static GameObject Main()
+	static GameObject MainObject()
 	{
 		GameObject main = Go("MAIN", null);
 		main.tag = "MAIN";
@@ -101,7 +101,7 @@ static class Scenes
 	static void Menu()
 	{
 		Ads(false);
-		GameObject main = Main();
+		GameObject main = MainObject();
 		MainMenuController menu = main.AddComponent<MainMenuController>();
 		menu.menuGUI = Ui("Menu", null, "Play  Garage  Free ride  Options  Rate  VK  FB  More games  Exit");
 		menu.optionsGUI = Ui("Options", null, "Options  Back", false);
@@ -117,7 +117,7 @@ static class Scenes
 
 	static void Select()
 	{
-		GameObject main = Main();
+		GameObject main = MainObject();
 		SelectLevelController select = main.AddComponent<SelectLevelController>();
 		select.loadingLbl = Ui("Loading", null, "Loading...", false);
 		select.selectLevelLbl = Ui("SelectLevel", null, "Select a mission");
@@ -142,7 +142,7 @@ static class Scenes
 
 	static void Garage()
 	{
-		GameObject main = Main();
+		GameObject main = MainObject();
 		GarageController garage = main.AddComponent<GarageController>();
 		GarageGUIController gui = main.AddComponent<GarageGUIController>();
 		main.AddComponent<PlayerMoney>().preface = "Coins: ";
@@ -175,7 +175,7 @@ static class Scenes
 	// A race level; the free ride's timer counts the time since the level loaded.
 	static void RaceLevel(bool freeRide)
 	{
-		GameObject main = Main();
+		GameObject main = MainObject();
 		GameController game = main.AddComponent<GameController>();
 		GUIController gui = main.AddComponent<GUIController>();
 		main.AddComponent<Timer>().testMode = freeRide;

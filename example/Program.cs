@@ -132,9 +132,11 @@ static class Program
 	// The button's argument as the method takes it: a number, a flag, a string or an object.
 	static object Arg(GameObject go, string method, string arg)
 	{
+		if (arg == null)
+			return null;
 		foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
 			foreach (MethodInfo m in b.GetType().GetMethods())
-				if (arg != null && m.Name == method && m.GetParameters().Length == 1)
+				if (m.Name == method && m.GetParameters().Length == 1)
 				{
 					Type type = m.GetParameters()[0].ParameterType;
 					return type == typeof(Transform) ? Named(arg).transform : Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);

@@ -53,6 +53,9 @@ static class Program
 				if (key != KeyCode.Escape || !Chartboost.CloseInterstitial())
 					Host.Key(key);
 				return;
+			case "press":
+				Named(w[1]).GetComponent<DialogButton>().Press();
+				break;
 			case "enter":
 				GameObject place = Named(w[1]);
 				GameObject car = GameObject.FindGameObjectWithTag("Player");
@@ -119,12 +122,14 @@ static class Program
 		return go;
 	}
 
-	// Presses a button wired to the method, when it is interactable.
+	// Presses a button wired to the method, when it is interactable; a dialog's button is pressed on its dialog.
 	static void Send(GameObject go, string method, string arg)
 	{
 		Button button = go.GetComponent<Button>();
 		if (button && !button.interactable)
 			Console.WriteLine(go.name + " is not interactable");
+		else if (Host.Objects.Any(o => o.GetComponent<DialogButton>() && o.GetComponent<DialogButton>().method == method))
+			Console.WriteLine(method + " is pressed on its dialog");
 		else
 			go.SendMessage(method, Arg(go, method, arg));
 	}

@@ -153,15 +153,24 @@ static class Scenes
 		gui.priceLbl = Ui("Price", Ui("PricePanel", null), "");
 		gui.buyBtn = Ui("BuyBtn", null, "Buy");
 		gui.lockIcon = Ui("Lock", null);
-		gui.dialogBuying = Ui("DialogBuying", null, "Buy this car?", false);
-		gui.dialogNoMoney = Ui("DialogNoMoney", null, "Not enough coins", false);
-		gui.dialogNoVideo = Ui("DialogNoVideo", null, "No video to watch", false);
-		gui.dialogFreeCoins = Ui("DialogFreeCoins", null, "Watch a video for free coins?", false);
+		gui.dialogBuying = Dialog("DialogBuying", "Buy this car?", "Yes", "PlayerBuyCar", "No", null);
+		gui.dialogNoMoney = Dialog("DialogNoMoney", "Not enough coins", "OK", null);
+		gui.dialogNoVideo = Dialog("DialogNoVideo", "No video to watch", "OK", null);
+		gui.dialogFreeCoins = Dialog("DialogFreeCoins", "Watch a video for free coins?", "Watch", "OnBtnShowRewardedVideo", "Close", null);
 		gui.moneyTxt = Ui("Money", null, "").GetComponent<Text>();
 		MouseOrbitImproved orbit = Go("Camera", null, typeof(Camera)).AddComponent<MouseOrbitImproved>();
 		orbit.target = Go("Platform", null).transform;
 		orbit.useTouch = true;
 		orbit.pinchSpeed = 0.05f;
+	}
+
+	// A hidden dialog with its buttons, each named and followed by the method it calls on MAIN.
+	static GameObject Dialog(string name, string text, params string[] buttons)
+	{
+		GameObject dialog = Ui(name, null, text, false);
+		for (int i = 0; i < buttons.Length; i += 2)
+			Ui(buttons[i], dialog, buttons[i]).AddComponent<DialogButton>().method = buttons[i + 1];
+		return dialog;
 	}
 
 	static GameObject Car(string name, int price)
@@ -286,5 +295,18 @@ static class Scenes
 		GameObject toggle = Ui(name, parent, name.Substring(6));
 		toggle.AddComponent<Toggle>();
 		return toggle;
+	}
+}
+
+// A dialog's button as the scene wires it: it calls its method, if any, on MAIN and closes the dialog.
+class DialogButton : MonoBehaviour
+{
+	public string method;
+
+	public void Press()
+	{
+		if (method != null)
+			GameObject.FindGameObjectWithTag("MAIN").SendMessage(method);
+		transform.parent.gameObject.SetActive(false);
 	}
 }

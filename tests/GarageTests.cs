@@ -5,7 +5,8 @@ using static Game;
 public class GarageTests
 {
 	// One video watched for 1000 coins, then car 1 bought for 500.
-	const string BuyCar1 = Garage + "\nsend MAIN OnBtnShowRewardedVideo\nsend MAIN OnBtnNext\nsend MAIN OnBtnBuy\nsend MAIN PlayerBuyCar";
+	const string FreeCoins = "send MAIN OnBtnFreeCoins\npress DialogFreeCoins/Watch";
+	const string BuyCar1 = Garage + "\n" + FreeCoins + "\nsend MAIN OnBtnNext\nsend MAIN OnBtnBuy\npress DialogBuying/Yes";
 
 	[Fact]
 	public void GarageBrowsesTheCarsInALoopShowingTheLockOrTheSelection()
@@ -31,9 +32,10 @@ public class GarageTests
 	[Fact]
 	public void BuyingTakesThePriceAndUnlocksTheCarOrSaysThereIsTooLittle()
 	{
-		string output = Play(Garage, "send MAIN OnBtnShowRewardedVideo", "send MAIN OnBtnNext", "send MAIN OnBtnBuy", "show DialogBuying", "send MAIN PlayerBuyCar", "show",
-			"send MAIN OnBtnNext", "send MAIN OnBtnBuy", "show DialogNoMoney", "prefs");
-		InOrder(output, "DialogBuying active", "scene garage\n  SelectBtn \"Select\"\n  DialogBuying \"Buy this car?\"\n  Money \"Coins: 500\"\n", "DialogNoMoney active", "Car1Open = 1", "money = 500");
+		string output = Play(Garage, "send MAIN OnBtnNext", "send MAIN OnBtnBuy", "show DialogNoMoney", "press DialogBuying/Yes", "send MAIN PlayerBuyCar", "press DialogNoMoney/OK",
+			FreeCoins, "send MAIN OnBtnBuy", "show DialogBuying", "press DialogBuying/Yes", "show", "send MAIN OnBtnNext", "send MAIN OnBtnBuy", "show DialogNoMoney", "prefs");
+		InOrder(output, "DialogNoMoney active", "no object DialogBuying/Yes on the screen", "PlayerBuyCar is pressed on its dialog", "DialogBuying active",
+			"scene garage\n  SelectBtn \"Select\"\n  Money \"Coins: 500\"\n", "DialogNoMoney active", "Car1Open = 1", "money = 500");
 	}
 
 	[Fact]
@@ -48,16 +50,16 @@ public class GarageTests
 	[Fact]
 	public void FreeCoinsTakeTurnsOfTheNetworksOrSayThereIsNoVideo()
 	{
-		string output = Play(Garage, "send MAIN OnBtnFreeCoins", "show DialogFreeCoins", "send MAIN OnBtnShowRewardedVideo", "send MAIN OnBtnShowRewardedVideo", "send MAIN OnBtnShowRewardedVideo", "prefs");
+		string output = Play(Garage, "send MAIN OnBtnFreeCoins", "show DialogFreeCoins", "press DialogFreeCoins/Watch", FreeCoins, FreeCoins, "prefs");
 		InOrder(output, "DialogFreeCoins active", "AdColony.OfferV4VC zone-gp-v4vc", "UnityAdsHelper.ShowAd rewardedVideo", "Chartboost.showRewardedVideo Default", "money = 3000");
-		string amazon = PlayFor("Amazon", Garage, "send MAIN OnBtnShowRewardedVideo", "show DialogNoVideo", "send MAIN OnBtnShowRewardedVideo", "prefs");
-		InOrder(amazon, "DialogNoVideo active", "Chartboost.showRewardedVideo Default", "money = 1000");
+		string amazon = PlayFor("Amazon", Garage, FreeCoins, "show DialogNoVideo", "press DialogNoVideo/OK", "show", FreeCoins, "prefs");
+		InOrder(amazon, "DialogNoVideo active", "scene garage\n  SelectedLbl \"Selected\"\n  Money \"Coins: 0\"\n", "Chartboost.showRewardedVideo Default", "money = 1000");
 	}
 
 	[Fact]
 	public void CoinsShowWithTheirPrefaceFlashRedAndAreSavedWithTheirChecksum()
 	{
-		string output = Play(Garage, "send MAIN OnBtnShowRewardedVideo", "show Money", "wait 1", "show Money", "prefs", "key Escape", "send MAIN OnBtnFreeRide", "show Hud/Money");
+		string output = Play(Garage, FreeCoins, "show Money", "wait 1", "show Money", "prefs", "key Escape", "send MAIN OnBtnFreeRide", "show Hud/Money");
 		InOrder(output, "\"Coins: 1000\" RGBA(1.00, 0.00, 0.00, 0.50)", "\"Coins: 1000\" RGBA(1.00, 1.00, 1.00, 1.00)", "2sQtVhi5L4 = " + Utilities.Md5Sum("1000"), "money = 1000",
 			"-- scene freeride", "Money active position (0.00, 0.00, 0.00) rotation (0.00, 0.00, 0.00) scale (1.00, 1.00, 1.00) \"Coins: 1000\"");
 	}

@@ -128,7 +128,7 @@ static class Program
 		Button button = go.GetComponent<Button>();
 		if (button && !button.interactable)
 			Console.WriteLine(go.name + " is not interactable");
-		else if (Host.Objects.Any(o => o.GetComponent<DialogButton>() && o.GetComponent<DialogButton>().method == method))
+		else if (Host.Objects.Any(o => o.GetComponent<DialogButton>()?.method == method))
 			Console.WriteLine(method + " is pressed on its dialog");
 		else
 			go.SendMessage(method, Arg(go, method, arg));

@@ -121,7 +121,7 @@ namespace UnityEngine
 	{
 	}
 
-	public class Camera : Behaviour
+	public class Camera : Component
 	{
 	}
 
@@ -159,7 +159,7 @@ namespace UnityEngine
 	{
 	}
 
-	public class AudioSource : Behaviour
+	public class AudioSource : Component
 	{
 		public AudioClip clip;
 		public bool playOnAwake = true;
@@ -167,7 +167,7 @@ namespace UnityEngine
 		public void Play() { }
 	}
 
-	public class AudioListener : Behaviour
+	public class AudioListener : Component
 	{
 		public static bool pause;
 	}

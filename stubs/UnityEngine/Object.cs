@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine object model: Object, GameObject, Component, Behaviour,
-// MonoBehaviour, Transform and RectTransform, with the lifecycle the game's scripts rely on.
+// Stand-in for Unity's UnityEngine object model: Object, GameObject, Component, MonoBehaviour,
+// Transform and RectTransform, with the lifecycle the game's scripts rely on.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -155,11 +155,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Behaviour : Component
-	{
-	}
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		internal bool awoken, started, enabledNow;
 

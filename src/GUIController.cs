@@ -86,8 +86,8 @@ public class GUIController : MonoBehaviour {
 	
 	public void PlayerReward(string message) {
 		messagesTxt.text = message;
-		// Started by name, so other coroutines of the same name may overlap and hide the text
-		// early.
+		// An earlier message's timer stops, so it cannot hide this one early.
+		StopCoroutine("ShowAndHide");
 		StartCoroutine("ShowAndHide");
 	}
 	
@@ -124,9 +124,9 @@ public class GUIController : MonoBehaviour {
 	
 	public void ShowMoney(string message, Color clr) {
 		moneyTxt.text = message;
-		// Restores the colour seen at the start; overlapping calls can leave a temporary colour in
-		// place.
-		StartCoroutine("ChangeColor", clr);
+		// A flash already running restores the colour seen at its start.
+		if (!moneyTxt.color.Equals(clr))
+			StartCoroutine("ChangeColor", clr);
 	}
 	
 	IEnumerator ChangeColor(Color clr) {

@@ -46,8 +46,9 @@ public class GameController : MonoBehaviour
 	
 	void Update()
 	{
-		// Escape is ignored after GameOver, so the game-over screen cannot be toggled away.
-		if(Input.GetKeyDown(KeyCode.Escape) && !isGameOver)
+		// Escape is ignored after GameOver, so the game-over screen cannot be toggled away, and while
+		// the brief holds the game.
+		if(Input.GetKeyDown(KeyCode.Escape) && !isGameOver && !guiCtrl.briefing.activeSelf)
 			SetPause ();
 	}
 	

@@ -76,7 +76,9 @@ public class GarageGUIController : MonoBehaviour
 	public void ShowMoney(string message, Color clr)
 	{
 		moneyTxt.text = message;
-		StartCoroutine("ChangeColor", clr);
+		// A flash already running restores the colour it saved.
+		if(!moneyTxt.color.Equals(clr))
+			StartCoroutine("ChangeColor", clr);
 	}
 	
 	/// <summary>

@@ -96,14 +96,15 @@ public class MouseOrbitImproved : MonoBehaviour
 						Touch t1 = Input.GetTouch(1);
 						
 						// Spreading the fingers moves the camera away and pinching moves it
-						// closer. The change is the length of the difference between the two
-						// finger deltas, times pinchSpeed/10.
+						// closer, within minDistance and maxDistance. The change is the length of the
+						// difference between the two finger deltas, times pinchSpeed/10.
 						curDist = Vector2.Distance(t0.position, t1.position);
 						
 						if(curDist > lastDist)
 							distance += Vector2.Distance(t0.deltaPosition, t1.deltaPosition) * pinchSpeed / 10f;
 						else
 							distance -= Vector2.Distance(t0.deltaPosition, t1.deltaPosition) * pinchSpeed / 10f;
+						distance = Mathf.Clamp(distance, minDistance, maxDistance);
 						
 						// Before the first pinch lastDist is 0, so the first pinch frame always
 						// counts as spreading.

@@ -14,6 +14,7 @@ public class ScreenFader : MonoBehaviour
 	private Color32 colorWhite = new Color32(255,255,255,0);
 	private Color32 colorBlack = new Color32(255,255,255,255);
 	private bool up = true;
+	private float fadeOutStart;
 	
 	void Awake()
 	{
@@ -26,6 +27,7 @@ public class ScreenFader : MonoBehaviour
 	void ShowLogo()
 	{
 		up = false;
+		fadeOutStart = Time.time;
 	}
 
 	void Update()
@@ -39,7 +41,8 @@ public class ScreenFader : MonoBehaviour
 		}
 		else
 		{
-			image.color = Color32.Lerp(image.color, colorWhite, fadeSpeed * Time.time);
+			// The fade-out counts its time from its own start in the same way.
+			image.color = Color32.Lerp(image.color, colorWhite, fadeSpeed * (Time.time - fadeOutStart));
 			
 			// The next level loads once alpha drops to 0.01 or below. An empty name keeps this
 			// scene.

@@ -20,13 +20,16 @@ public class GarageTests
 	[Fact]
 	public void GarageCameraSpinsByItselfFollowsTheFingerAndSpinsAgainLater()
 	{
-		string output = Play(Garage, "show Camera", "wait 1", "show Camera", "touch 10 0", "show Camera", "wait 1", "show Camera", "pinch 40", "show Camera", "wait 5", "show Camera", "wait 1", "show Camera");
+		string output = Play(Garage, "show Camera", "wait 1", "show Camera", "touch 10 0", "show Camera", "wait 1", "show Camera", "pinch 400", "pinch -480", "show Camera", "pinch -10", "show Camera",
+			"wait 5", "show Camera", "wait 1", "show Camera");
 		string[] cam = Lines(output, "Camera active");
 		Assert.NotEqual(cam[0], cam[1]);
 		Assert.NotEqual(cam[1], cam[2]);
 		Assert.Equal(cam[2], cam[3]);
 		Assert.NotEqual(cam[3], cam[4]);
-		Assert.NotEqual(cam[5], cam[6]);
+		// at its nearest, pinching further leaves it there
+		Assert.Equal(cam[4], cam[5]);
+		Assert.NotEqual(cam[6], cam[7]);
 	}
 
 	[Fact]

@@ -10,7 +10,7 @@ public class StartTests
 	[Fact]
 	public void SplashFadesTheLogoInThenOutThenLoadsTheAdsScene()
 	{
-		string output = Play("wait 0.2", "show Logo", "wait 1", "show Logo", "wait 3.6", "show Logo", "wait 0.2");
+		string output = Play("wait 0.2", "show Logo", "wait 1", "show Logo", "wait 3.6", "show Logo", "wait 1");
 		string[] logo = Lines(output, "Logo active");
 		Assert.DoesNotContain("1.00, 1.00, 1.00, 1.00)", logo[0]);
 		Assert.EndsWith("RGBA(1.00, 1.00, 1.00, 1.00)", logo[1]);

@@ -15,7 +15,7 @@ namespace UnityEngine
 		public static bool quit;
 
 		internal class Invocation { public MonoBehaviour owner; public string method; public float due; }
-		internal class Routine { public MonoBehaviour owner; public IEnumerator routine; public float due; public int frame; }
+		internal class Routine { public MonoBehaviour owner; public IEnumerator routine; public string method; public float due; public int frame; }
 
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<GameObject> destroying = new List<GameObject>();

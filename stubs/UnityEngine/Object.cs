@@ -171,13 +171,23 @@ namespace UnityEngine
 
 		public void StartCoroutine(string methodName, object value = null)
 		{
-			StartCoroutine((IEnumerator)Host.Run(this, methodName, value));
+			Begin(new Host.Routine { owner = this, routine = (IEnumerator)Host.Run(this, methodName, value), method = methodName });
+		}
+
+		public void StartCoroutine(IEnumerator routine)
+		{
+			Begin(new Host.Routine { owner = this, routine = routine });
+		}
+
+		// Stops those of this object started by that name.
+		public void StopCoroutine(string methodName)
+		{
+			Host.routines.RemoveAll(r => r.owner == this && r.method == methodName);
 		}
 
 		// Runs at once up to its first yield, then on later frames.
-		public void StartCoroutine(IEnumerator routine)
+		static void Begin(Host.Routine r)
 		{
-			Host.Routine r = new Host.Routine { owner = this, routine = routine };
 			Host.routines.Add(r);
 			Host.Step(r);
 		}

@@ -11,15 +11,15 @@ public class ScreenFader : MonoBehaviour
 	/// <summary>
 	/// Both colours are white. Only alpha differs, so the fade changes opacity only.
 	/// </summary>
-	private Color32 colorWhite = new Color32(255,255,255,0);
-	private Color32 colorBlack = new Color32(255,255,255,255);
+	private Color32 colorClear = new Color32(255,255,255,0);
+	private Color32 colorOpaque = new Color32(255,255,255,255);
 	private bool up = true;
 	private float fadeOutStart;
 	
 	void Awake()
 	{
 		image = GetComponent<Image>();
-		image.color = colorWhite;
+		image.color = colorClear;
 		
 		Invoke("ShowLogo", showLogoDelay);
 	}
@@ -37,12 +37,12 @@ public class ScreenFader : MonoBehaviour
 			// t is fadeSpeed times the time since startup, and Lerp clamps it to 1. Once Time.time
 			// reaches 1/fadeSpeed, which is about 0.67 s at 1.5, each frame jumps straight to the
 			// target.
-			image.color = Color32.Lerp(image.color, colorBlack, fadeSpeed * Time.time);
+			image.color = Color32.Lerp(image.color, colorOpaque, fadeSpeed * Time.time);
 		}
 		else
 		{
 			// The fade-out counts its time from its own start in the same way.
-			image.color = Color32.Lerp(image.color, colorWhite, fadeSpeed * (Time.time - fadeOutStart));
+			image.color = Color32.Lerp(image.color, colorClear, fadeSpeed * (Time.time - fadeOutStart));
 			
 			// The next level loads once alpha drops to 0.01 or below. An empty name keeps this
 			// scene.

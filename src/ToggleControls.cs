@@ -47,7 +47,7 @@ public class ToggleControls : MonoBehaviour {
 
     public void OnBtnOkSelectedControls() {
         // Needs an object tagged MAIN; a missing SetControlType receiver is tolerated.
-        GameObject can = GameObject.FindGameObjectWithTag("MAIN");
-        can.SendMessage("SetControlType", controlType, SendMessageOptions.DontRequireReceiver);
+        GameObject main = GameObject.FindGameObjectWithTag("MAIN");
+        main.SendMessage("SetControlType", controlType, SendMessageOptions.DontRequireReceiver);
     }
 }

@@ -11,7 +11,7 @@ public class TrafficMove : MonoBehaviour
     private splineMove sm;
     private GameObject child;
     public float maxRangeX2; //квадрат расстояния maxRange
-    private bool mrIsEnabled = true;
+    private bool isShown = true;
 
     void Start()
     {
@@ -34,22 +34,22 @@ public class TrafficMove : MonoBehaviour
             // overwriting any inspector value.
             if ((player.position - myTrans.position).sqrMagnitude < maxRangeX2)
             {
-                if (mrIsEnabled == false)
+                if (isShown == false)
                 {
                     sm.Resume();
                     child.SetActive(true);
-                    mrIsEnabled = true;
+                    isShown = true;
                 }
             }
             else
             {
-                if (mrIsEnabled)
+                if (isShown)
                 {
-                    // mrIsEnabled makes pausing and hiding happen once per crossing of maxRange,
+                    // isShown makes pausing and hiding happen once per crossing of maxRange,
                     // not every check.
                     sm.Pause(600);
                     child.SetActive(false);
-                    mrIsEnabled = false;
+                    isShown = false;
                 }
             }
         }

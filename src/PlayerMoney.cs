@@ -62,10 +62,10 @@ public class PlayerMoney : MonoBehaviour
 		}
 		
 		if(guiCtrl)
-			guiCtrl.ShowMoney(preface + string.Empty + money);
+			guiCtrl.ShowMoney(preface + money);
 		
 		else if(garageGuiCtrl)
-			garageGuiCtrl.ShowMoney(preface + string.Empty + money);
+			garageGuiCtrl.ShowMoney(preface + money);
 	}
 	
 	public int GetMoney()
@@ -81,10 +81,10 @@ public class PlayerMoney : MonoBehaviour
 		SaveMoney();
 		
 		if(guiCtrl)
-			guiCtrl.ShowMoney(preface + string.Empty + money, new Color(1,0,0,0.5f));
+			guiCtrl.ShowMoney(preface + money, new Color(1,0,0,0.5f));
 		
 		if(garageGuiCtrl)
-			garageGuiCtrl.ShowMoney(preface + string.Empty + money, new Color(1,0,0,0.5f));
+			garageGuiCtrl.ShowMoney(preface + money, new Color(1,0,0,0.5f));
 		
 		if(withSound && sound)
 			GetComponent<AudioSource>().Play();

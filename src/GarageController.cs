@@ -120,14 +120,14 @@ public class GarageController : MonoBehaviour
 		// a missing key keeps it locked.
 		if(car.carLocked)
 		{
-			int carLocked = 0;
+			int carOpen = 0;
 			if(PlayerPrefs.HasKey("Car" + curCarIndex + "Open"))
-				carLocked = PlayerPrefs.GetInt("Car" + curCarIndex + "Open");
+				carOpen = PlayerPrefs.GetInt("Car" + curCarIndex + "Open");
 			
-			if(carLocked == 0)
+			if(carOpen == 0)
 				car.carLocked = true;
 			
-			else if(carLocked == 1)
+			else if(carOpen == 1)
 				car.carLocked = false;
 		}
 		
